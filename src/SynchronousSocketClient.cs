@@ -242,6 +242,10 @@ public class ServerResponse {
 }
 
 public class SynchronousSocketClient {
+
+	// The game server's address, read by Connect and StartClient.
+	public static string serverHost = "192.168.1.177";
+	public static int serverPort = 5017;
 	
     public SynchronousSocketClient() {
 		
@@ -257,7 +261,7 @@ public class SynchronousSocketClient {
 	}
     public static void Connect(object clientRequest) {
 		try {
-			IPEndPoint remoteEP = new IPEndPoint(IPAddress.Parse("192.168.1.177"), 5017);
+			IPEndPoint remoteEP = new IPEndPoint(IPAddress.Parse(serverHost), serverPort);
 
 			// Create a TCP/IP  socket.
 			Socket sender = new Socket(AddressFamily.InterNetwork, 
@@ -337,8 +341,8 @@ public class SynchronousSocketClient {
         // Connect to a remote device.
         try {
             // Establish the remote endpoint for the socket.
-			IPAddress ipAddress = IPAddress.Parse("192.168.1.177");
-            IPEndPoint remoteEP = new IPEndPoint(ipAddress,5017);
+			IPAddress ipAddress = IPAddress.Parse(serverHost);
+            IPEndPoint remoteEP = new IPEndPoint(ipAddress,serverPort);
  
             // Create a TCP/IP  socket.
             Socket sender = new Socket(AddressFamily.InterNetwork, 
