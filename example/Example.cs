@@ -34,8 +34,8 @@ public class Example {
 		}
 		AdvertiserItem named = item.getAdvertiserByName(name);
 		Console.WriteLine(named == null ? "No network " + name : "network " + name + ": init id " + named.getInitID());
-		Console.WriteLine("weighted pick: " + AdHelper.getWeightedRandomAd(item.getAdvertiserItems()).getName());
-		Console.WriteLine("weighted pick without " + name + ": " + AdHelper.getWeightedRandomAdWithExclude(item.getAdvertiserItems(), name).getName());
+		Console.WriteLine("weighted pick: " + (AdHelper.getWeightedRandomAd(item.getAdvertiserItems())?.getName() ?? "none"));
+		Console.WriteLine("weighted pick without " + name + ": " + (AdHelper.getWeightedRandomAdWithExclude(item.getAdvertiserItems(), name)?.getName() ?? "none"));
 	}
 
 	private static void payment(string file) {

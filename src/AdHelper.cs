@@ -39,9 +39,9 @@ public class AdHelper : MonoBehaviour {
 
 		Debug.Log("random index:" + randomIndex);
 
-		// If no weight brings the draw to zero or below, randomIndex stays -1 and this indexer
-		// throws.
-		AdvertiserItem ad1 = ads[randomIndex];
+		// If no weight brings the draw to zero or below, as with an empty list, randomIndex stays
+		// -1 and no ad is returned.
+		AdvertiserItem ad1 = randomIndex < 0 ? null : ads[randomIndex];
 		return ad1;
 	}
 
@@ -78,7 +78,8 @@ public class AdHelper : MonoBehaviour {
 
 		Debug.Log("random index:" + randomIndex);
 
-		AdvertiserItem ad1 = ads[randomIndex];
+		// No ad is returned when the exclude removed every entry.
+		AdvertiserItem ad1 = randomIndex < 0 ? null : ads[randomIndex];
 		return ad1;
 
 	}

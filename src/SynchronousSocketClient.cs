@@ -260,11 +260,12 @@ public class SynchronousSocketClient {
 		thread.Start(req);
 	}
     public static void Connect(object clientRequest) {
+		Socket sender = null;
 		try {
 			IPEndPoint remoteEP = new IPEndPoint(IPAddress.Parse(serverHost), serverPort);
 
 			// Create a TCP/IP  socket.
-			Socket sender = new Socket(AddressFamily.InterNetwork, 
+			sender = new Socket(AddressFamily.InterNetwork, 
 			    SocketType.Stream, ProtocolType.Tcp );
 
 			// Connect to the remote endpoint.
@@ -289,7 +290,17 @@ public class SynchronousSocketClient {
 			// The reply is framed like the request: a 4-byte length, then that many bytes of UTF-8
 			// JSON.
 			byte[] ResponseLength = new byte[4];
-			sender.Receive(ResponseLength);
+			// The 4 length bytes may arrive in parts; a close before all of them returns without a
+			// reply.
+			int lengthReceived = 0;
+			while (lengthReceived < 4) {
+				int lengthRead = sender.Receive(ResponseLength, lengthReceived, 4 - lengthReceived, SocketFlags.None);
+				if (lengthRead == 0) {
+					Debug.Log(String.Format("Connection closed after {0} of 4 length bytes", lengthReceived));
+					return;
+				}
+				lengthReceived += lengthRead;
+			}
 			int length = System.BitConverter.ToInt32(ResponseLength, 0);
 			// A negative length closes the socket and returns without reading. A length of zero
 			// yields an empty string.
@@ -327,6 +338,11 @@ public class SynchronousSocketClient {
 			Debug.Log(String.Format("ArgumentNullException: {0}",  ane));
 		} catch (SocketException se) {
 			Debug.Log(String.Format("SocketException: {0}",  se));
+		} finally {
+			// Releases the socket when a call above fails or returns early too.
+			if (sender != null) {
+				sender.Close();
+			}
 		}
     }
 
@@ -374,6 +390,8 @@ public class SynchronousSocketClient {
 				Debug.Log("SocketException : "+ se.ToString());
             } catch (Exception e) {
 				Debug.Log("Unexpected exception : "+ e.ToString());
+            } finally {
+				sender.Close();
             }
  
         } catch (Exception e) {

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using Xunit;
 
@@ -32,19 +31,20 @@ public class AdvertiseTests {
 	}
 
 	[Fact]
-	public void weightedPickTakesTheOnlyPositiveWeightAndThrowsOnAnEmptyList() {
+	public void weightedPickTakesTheOnlyPositiveWeightAndReturnsNoAdForAnEmptyList() {
 		List<AdvertiserItem> ads = new List<AdvertiserItem> { ad("zero", 0), ad("five", 5), ad("none", 0) };
 
 		Assert.Equal("five", AdHelper.getWeightedRandomAd(ads).getName());
-		Assert.Throws<ArgumentOutOfRangeException>(() => AdHelper.getWeightedRandomAd(new List<AdvertiserItem>()));
+		Assert.Null(AdHelper.getWeightedRandomAd(new List<AdvertiserItem>()));
 	}
 
 	[Fact]
-	public void weightedPickWithExcludeSkipsAndRemovesTheExcludedName() {
+	public void weightedPickWithExcludeSkipsAndRemovesTheExcludedNameAndReturnsNoAdWhenNoneIsLeft() {
 		List<AdvertiserItem> ads = new List<AdvertiserItem> { ad("heavy", 100), ad("light", 1) };
 
 		Assert.Equal("light", AdHelper.getWeightedRandomAdWithExclude(ads, "heavy").getName());
 		Assert.DoesNotContain(ads, x => x.getName() == "heavy");
+		Assert.Null(AdHelper.getWeightedRandomAdWithExclude(ads, "light"));
 	}
 
 	private static AdvertiserItem ad(string name, int weight) {
