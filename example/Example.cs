@@ -44,7 +44,7 @@ public class Example {
 		Console.WriteLine("amount: " + result.getAmount() + " " + result.getCurrency());
 		Console.WriteLine("quantity: " + result.getQuantity());
 		Console.WriteLine("status: " + result.getStatus());
-		Console.WriteLine("signed request: " + result.getSignutre());
+		Console.WriteLine("signed request: " + result.getSignature());
 	}
 
 	// The reply comes back on the client's own thread, in its Debug.Log lines.

@@ -1,6 +1,6 @@
 /// <summary>
 /// Payment result filled only by JSON deserialization, since it has no setters. Amount and quantity
-/// stay strings as sent, and signed_request is read into signutre.
+/// stay strings as sent, and signed_request is read into signature.
 /// </summary>
 public class FacebookPaymentResult {
 
@@ -20,7 +20,7 @@ public class FacebookPaymentResult {
 	private string quantity;
 
 	[Newtonsoft.Json.JsonProperty("signed_request")]
-	private string signutre;
+	private string signature;
 
 	public FacebookPaymentResult() {}
 
@@ -44,7 +44,7 @@ public class FacebookPaymentResult {
 		return this.quantity;
 	}
 
-	public string getSignutre() {
-		return this.signutre;
+	public string getSignature() {
+		return this.signature;
 	}
 }

@@ -11,7 +11,7 @@ public class PaymentAndEnvelopeTests {
 			""");
 
 		Assert.Equal(9876543210123L, result.getPaymentID());
-		Assert.Equal(("4.99", "completed", "USD", "10", "sig.payload"), (result.getAmount(), result.getStatus(), result.getCurrency(), result.getQuantity(), result.getSignutre()));
+		Assert.Equal(("4.99", "completed", "USD", "10", "sig.payload"), (result.getAmount(), result.getStatus(), result.getCurrency(), result.getQuantity(), result.getSignature()));
 	}
 
 	[Fact]
