@@ -41,8 +41,7 @@ public class AdHelper : MonoBehaviour {
 
 		// If no weight brings the draw to zero or below, as with an empty list, randomIndex stays
 		// -1 and no ad is returned.
-		AdvertiserItem ad1 = randomIndex < 0 ? null : ads[randomIndex];
-		return ad1;
+		return randomIndex < 0 ? null : ads[randomIndex];
 	}
 
 	public static AdvertiserItem getWeightedRandomAdWithExclude(List<AdvertiserItem> ads, string exclude){
@@ -79,8 +78,7 @@ public class AdHelper : MonoBehaviour {
 		Debug.Log("random index:" + randomIndex);
 
 		// No ad is returned when the exclude removed every entry.
-		AdvertiserItem ad1 = randomIndex < 0 ? null : ads[randomIndex];
-		return ad1;
+		return randomIndex < 0 ? null : ads[randomIndex];
 
 	}
 

@@ -374,7 +374,7 @@ public class SynchronousSocketClient {
 	                byte[] msg = System.Text.Encoding.Unicode.GetBytes(Newtonsoft.Json.JsonConvert.SerializeObject((ClientRequest)clientRequest));
 
 	                // Send the data through the socket.
-	                int bytesSent = sender.Send(msg);
+	                sender.Send(msg);
 
 	                // Receive the response from the remote device.
 	                int bytesRec = sender.Receive(bytes);
