@@ -11,7 +11,7 @@ using System.Text;
 public class GameServer {
 
 	public static void Main(string[] args) {
-		int port = args.Length > 0 ? int.Parse(args[0]) : 5017;
+		int port = args.Length > 0 ? int.Parse(args[0]) : SynchronousSocketClient.serverPort;
 		TcpListener listener = new TcpListener(IPAddress.Loopback, port);
 		listener.Start();
 		Console.WriteLine("Game server stand-in listening on 127.0.0.1:" + port);
